@@ -12,6 +12,7 @@ public class PlayerFuel : MonoBehaviour {
 	public GameObject ReviveObjects;
 	public GameObject AllSkidSounds;
 	public GameObject ReviveInAppDialog;
+	public GM GameManager;
 	
 	// Use this for initialization
 	void Start () {
@@ -42,5 +43,9 @@ public class PlayerFuel : MonoBehaviour {
 				gameObject.GetComponent<UnityEngine.UI.Image>().fillAmount = 1f;
 			}
 		}
+	}
+
+	void ShowLevelFailBox () {
+		GameManager.ShowLevelFailedObjects ();
 	}
 }

@@ -46,12 +46,12 @@ namespace UnityEngine
 			Time.time += Time.deltaTime;
 			Input.Next ();
 			loading?.Step ();
-			Triggers ();
 			var live = objects.Where (o => o.activeInHierarchy).SelectMany (o => o.components.OfType<MonoBehaviour> ()).ToList ();
 			foreach (var b in live.Where (b => !b.started && Runs (b))) {
 				b.started = true;
 				b.Send ("Start");
 			}
+			Triggers ();
 			foreach (var b in live) if (b.started && Runs (b)) b.Send ("Update");
 			RunInvokes ();
 			foreach (var b in live) if (b.started && Runs (b)) b.Send ("LateUpdate");

@@ -44,7 +44,7 @@ namespace UnityEngine
 				var copy = (Component)Activator.CreateInstance (c.GetType ());
 				for (var t = c.GetType (); t != typeof (Object); t = t.BaseType)
 					foreach (var f in t.GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (!f.IsNotSerialized) f.SetValue (copy, f.GetValue (c));
+						if (!f.IsDefined (typeof (NonSerializedAttribute))) f.SetValue (copy, f.GetValue (c));
 				clone.Attach (copy);
 			}
 			foreach (var child in original.transform.children) Clone (child.gameObject, clone.transform);

@@ -2,9 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The engine is one global scene: tests run one at a time.
-[assembly: CollectionBehavior (DisableTestParallelization = true)]
-
 public class SplashTests
 {
 	[Fact]

@@ -63,7 +63,6 @@ public class CarShop : MonoBehaviour {
 
 	/***************************Method Update************************/
 	void Update () {
-		OnPurchaseButtonPressed ();
 
 		if (Input.GetKey (KeyCode.Escape)) {
 			Application.LoadLevel (previousScene);

@@ -41,6 +41,7 @@ public class CashStatsManager : MonoBehaviour {
 		Invoke ("StartECashAnimation", 0.75f);
 		TotalCashLocalValue = PlayerPrefs.GetInt ("TOTAL_CASH", 0);
 		PlayerPrefs.SetInt ("TOTAL_CASH", PlayerPrefs.GetInt ("TOTAL_CASH", 0) + PlayerPrefs.GetInt ("CURRENT_CASH", 0));
+		PlayerPrefs.SetInt ("CURRENT_CASH", 0);
 	}
 	/***************************Method StartECashAnimation************************/
 	void StartECashAnimation()

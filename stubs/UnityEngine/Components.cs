@@ -78,8 +78,13 @@ namespace UnityEngine
 	// Colliders meet when their distance is at most the sum of their reaches.
 	public class Collider : Component
 	{
-		public bool enabled = true;
+		bool isEnabled = true;
 		public float reach = 1f;
+
+		public bool enabled {
+			get => isEnabled;
+			set { isEnabled = value; if (!value) Engine.Part (gameObject); }
+		}
 	}
 
 	public class BoxCollider : Collider { }

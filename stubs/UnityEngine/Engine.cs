@@ -15,6 +15,7 @@ namespace UnityEngine
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)> ();
 		internal static AsyncOperation loading;
 
+		public static IReadOnlyList<GameObject> scene => objects;
 		public static bool quit { get; internal set; }
 		public static readonly List<AudioClip> sounds = new List<AudioClip> ();
 
@@ -93,6 +94,9 @@ namespace UnityEngine
 				Tell (b.gameObject, a);
 			}
 		}
+
+		// Contacts end when an object is deactivated or its collider disabled.
+		internal static void Part (GameObject go) => touching.RemoveWhere (p => p.Item1.gameObject == go || p.Item2.gameObject == go);
 
 		static void Tell (GameObject go, Collider other)
 		{

@@ -82,6 +82,7 @@ namespace UnityEngine
 
 		void Activate (bool on)
 		{
+			if (!on) Engine.Part (this);
 			foreach (var b in components.OfType<MonoBehaviour> ().ToList ()) {
 				if (on) b.Wake ();
 				else if (b.enabled) b.Send ("OnDisable");

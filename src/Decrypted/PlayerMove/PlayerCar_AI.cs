@@ -433,7 +433,7 @@ public class PlayerCar_AI : MonoBehaviour {
 			
 			MotionPlus1Obj.SetActive (true);
 			PlayerPrefs.SetInt("Slow_PickUpNum",PlayerPrefs.GetInt("Slow_PickUpNum",0) + 1);
-			
+			slowMotionText.text = "" + PlayerPrefs.GetInt("Slow_PickUpNum");
 		}
 
 		else if (obj.GetComponent<Collider> ().gameObject.tag == "RevivePickUp") {

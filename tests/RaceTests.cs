@@ -96,6 +96,18 @@ public class RaceTests
 	}
 
 	[Fact]
+	public void ASwipeChangesTheLaneOncePerTouch ()
+	{
+		var race = Scene.Race ();
+		race.Run (5.1f);
+		foreach (var (phase, x) in new[] { (TouchPhase.Began, 100f), (TouchPhase.Moved, 200f), (TouchPhase.Moved, 300f), (TouchPhase.Ended, 300f) }) {
+			Engine.Touch (new Touch { phase = phase, position = new Vector2 (x, 100f) });
+			race.Frame (0.02f);
+		}
+		Assert.Equal (5f, race.car.transform.localPosition.x);
+	}
+
+	[Fact]
 	public void PickUpsStandAtTheirWaypointsEachGivesItsOwnAndComesBack ()
 	{
 		var race = Scene.Race ();

@@ -28,7 +28,7 @@ namespace UnityEngine
 
 	public class Animator : Behaviour
 	{
-		readonly Dictionary<string, int> integers = new Dictionary<string, int> ();
+		[NonSerialized] readonly Dictionary<string, int> integers = new Dictionary<string, int> ();
 		public float speed = 1f;
 
 		public void SetInteger (string name, int value) => integers[name] = value;
@@ -50,9 +50,9 @@ namespace UnityEngine
 	public class Animation : Behaviour
 	{
 		public AnimationClip clip;
-		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState> ();
+		[NonSerialized] readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState> ();
 		// The names played, in order, for the host to read.
-		public readonly List<string> played = new List<string> ();
+		[NonSerialized] public readonly List<string> played = new List<string> ();
 
 		public bool Play (string animation) { played.Add (animation); return true; }
 

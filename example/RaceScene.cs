@@ -39,10 +39,11 @@ public class RaceScene {
 	// Blank sounds, materials and sprites, named after the fields they fill.
 	public static T Blanks<T> (T script) {
 		foreach (var f in typeof (T).GetFields (BindingFlags.Public | BindingFlags.Instance))
-			if (f.GetValue (script) == null && (f.FieldType == typeof (AudioClip) || f.FieldType == typeof (Material) || f.FieldType == typeof (Sprite)))
-				f.SetValue (script, Activator.CreateInstance (f.FieldType));
-		foreach (var f in typeof (T).GetFields (BindingFlags.Public | BindingFlags.Instance))
-			if (f.GetValue (script) is UnityEngine.Object o && o.name == null) o.name = f.Name;
+			if (f.GetValue (script) == null && (f.FieldType == typeof (AudioClip) || f.FieldType == typeof (Material) || f.FieldType == typeof (Sprite))) {
+				var blank = (UnityEngine.Object)Activator.CreateInstance (f.FieldType);
+				blank.name = f.Name;
+				f.SetValue (script, blank);
+			}
 		return script;
 	}
 

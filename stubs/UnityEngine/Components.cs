@@ -12,13 +12,12 @@ namespace UnityEngine
 	{
 		public bool mute, loop, playOnAwake;
 		public float volume = 1f;
-		public bool isPlaying { get; private set; }
 
 		public void PlayOneShot (AudioClip clip) => Engine.sounds.Add (clip);
 		public void PlayOneShot (AudioClip clip, float volumeScale) => Engine.sounds.Add (clip);
-		public void Play () => isPlaying = true;
-		public void PlayDelayed (float delay) => isPlaying = true;
-		public void Pause () => isPlaying = false;
+		public void Play () { }
+		public void PlayDelayed (float delay) { }
+		public void Pause () { }
 	}
 
 	public static class AudioListener

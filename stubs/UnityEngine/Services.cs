@@ -28,7 +28,7 @@ namespace UnityEngine
 
 	public enum KeyCode { A, Escape, UpArrow, DownArrow, RightArrow, LeftArrow }
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Ended }
 
 	public struct Touch
 	{

@@ -205,9 +205,4 @@ public class RaceScene {
 		Engine.Frame (seconds);
 		car.transform.localPosition = new Vector3 (carAnimator.GetInteger ("CarLine") * LaneWidth, 0f, 0f);
 	}
-
-	// Frames of the given length until the race time has gone on by the given seconds.
-	public void Run (float seconds, float frame = 0.02f) {
-		for (float end = Time.time + seconds - frame / 2; Time.time < end && !Engine.quit;) Frame (frame);
-	}
 }

@@ -39,9 +39,14 @@ static class Scene
 	public static object Field (object script, string name) =>
 		script.GetType ().GetField (name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue (script);
 
-	public static void Run (float seconds)
+	// Frames of 0.02 s until the time has gone on by the given seconds.
+	public static void Run (float seconds) => Run (seconds, Engine.Frame);
+
+	public static void Run (this RaceScene race, float seconds) => Run (seconds, race.Frame);
+
+	static void Run (float seconds, System.Action<float> frame)
 	{
-		for (float end = Time.time + seconds - 0.01f; Time.time < end && !Engine.quit;) Engine.Frame (0.02f);
+		for (float end = Time.time + seconds - 0.01f; Time.time < end && !Engine.quit;) frame (0.02f);
 	}
 
 	public static void Key (KeyCode key, RaceScene race = null)

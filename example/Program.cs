@@ -1,5 +1,6 @@
 // Runs one race, pressing the keys given as seconds:key pairs (Left, Right, Up, Down, Escape) at those
-// seconds of race time, and prints a line each second and the result.
+// seconds of the time the example has run (which goes on while the race is paused or slowed), and prints a line
+// each second of race time and the result.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -11,7 +12,7 @@ Engine.Reset ();
 var race = RaceScene.Build ();
 int second = 1;
 for (int frame = 0; frame < 15000 && !race.Over && !Engine.quit; frame++) {
-	foreach (var k in keys.Where (k => k.at <= Time.time).ToList ()) {
+	foreach (var k in keys.Where (k => k.at <= frame * 0.02f).ToList ()) {
 		Engine.Press (k.key);
 		keys.Remove (k);
 	}

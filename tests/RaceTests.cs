@@ -14,7 +14,7 @@ public class RaceTests
 	[Fact]
 	public void TheStartRunsThreeLapsToLevelCompleteWithTheCashInTheTotal ()
 	{
-		typeof (RaceScene).Assembly.EntryPoint.Invoke (null, new object[] { new[] { "6:Right", "9:Up", "16:Down", "20:Left" } });
+		typeof (RaceScene).Assembly.EntryPoint.Invoke (null, new object[] { new[] { "6:Right", "9:Up", "12:Escape", "13:Escape", "16:Down", "20:Left" } });
 		Assert.True (GameObject.Find ("Canvas/LevelComplete").activeSelf);
 		Assert.Equal (4, Scene.Field (GameObject.Find ("Lap Line").GetComponent<LapsManager> (), "currentLap"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("IS_LEVEL2_LOCKED"));

@@ -225,6 +225,7 @@ public class RaceTests
 		Assert.Equal (place, opponent.transform.localPosition);
 		Assert.True (opponent.GetComponent<BoxCollider> ().enabled);
 		race.Meet (race.opponents.myCar_2);
+		Assert.StartsWith ("CarHit_Left", Assert.Single (race.opponents.myCar_2.GetComponent<Animation> ().played));
 		race.Run (4.9f);
 		Assert.False (race.failed.activeSelf);
 		race.Run (0.2f);
@@ -325,5 +326,18 @@ public class RaceTests
 		race.Meet (GameObject.Find ("TakePosition"));
 		Assert.Equal (25f, ai.myHomove.speed);
 		Assert.False (ai.enabled);
+
+		// A group of one car, its mover left for Awake to find.
+		var group = Scene.Obj ("One Car");
+		var mover = group.AddComponent<hoMove> ();
+		mover.path = race.path;
+		RaceScene.Obj ("Opponent", group.transform);
+		var one = group.AddComponent<OpponentCars_AI> ();
+		one.insideCarAre = 1;
+		group.SetActive (true);
+		Assert.Same (mover, one.myHomove);
+		Assert.Equal (25f, mover.speed);
+		race.Frame (0.02f);
+		Assert.True (one.myCar_1.activeSelf);
 	}
 }

@@ -45,8 +45,8 @@ public class OpponentCars_AI : MonoBehaviour
         left = new Vector3(-5, 0.1f, zeePosLeft);
         right = new Vector3(5.8f, 0.1f, zeePosRight);
 
-        myHomove.speed = maxSpeed;
         myHomove = gameObject.GetComponent<hoMove>();
+        myHomove.speed = maxSpeed;
 
     }
 
@@ -96,8 +96,8 @@ public class OpponentCars_AI : MonoBehaviour
 
 
             myCar_1.SetActive(false);
-            myCar_2.SetActive(false);
-            myCar_3.SetActive(false);
+            if (myCar_2 != null) myCar_2.SetActive(false);
+            if (myCar_3 != null) myCar_3.SetActive(false);
 
         }
 
@@ -234,8 +234,8 @@ public class OpponentCars_AI : MonoBehaviour
                 if (insideCarAre == 1)
                 {
                     myCar_1.SetActive(true);
-                    myCar_2.SetActive(false);
-                    myCar_3.SetActive(false);
+                    if (myCar_2 != null) myCar_2.SetActive(false);
+                    if (myCar_3 != null) myCar_3.SetActive(false);
 
                 }
                 else if (insideCarAre == 2)

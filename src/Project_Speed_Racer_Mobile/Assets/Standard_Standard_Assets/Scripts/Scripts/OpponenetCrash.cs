@@ -28,6 +28,7 @@ public class OpponenetCrash : MonoBehaviour
         source.volume = 0.5f;
         source.playOnAwake = true;
         source.loop = true;
+        setLinePos = transform.localPosition.x;
             if (setLinePos==0)
             {
                 carInMidLine = true;

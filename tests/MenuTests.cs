@@ -49,6 +49,13 @@ public class MenuTests
 		Assert.True (menu.MainObj.activeSelf);
 		Scene.Run (10.5f);
 		Assert.Equal (new[] { "facebookVib", "facebookVib" }, menu.facebookbtn.GetComponent<Animation> ().played);
+		var output = System.Console.Out;
+		var shared = new System.IO.StringWriter ();
+		System.Console.SetOut (shared);
+		Application.bundleIdentifier = "com.game.racer";
+		menu.shareBT ();
+		System.Console.SetOut (output);
+		Assert.Contains ("https://play.google.com/store/apps/details?id=com.game.racer", shared.ToString ());
 		menu.OnStartButton ();
 		Assert.Equal ("5. HiluxShop", Application.loadedLevelName);
 		menu.QuitGame ();

@@ -86,7 +86,7 @@ public class GM_Main_Menu : MonoBehaviour {
 		Application.OpenURL ("https://www.facebook.com/TorvevexGames/");
 	}
 	public void shareBT(){
-		SocialNetworks.ShareURL ("Thumb Car Race", "https://play.google.com/store/apps/details?id=YOUR_APP_ID");
+		SocialNetworks.ShareURL ("Thumb Car Race", "https://play.google.com/store/apps/details?id=" + Application.bundleIdentifier);
 	}
 	public void moreBT(){
 		Application.OpenURL ("https://play.google.com/store/apps/developer?id=Sample+Studio");

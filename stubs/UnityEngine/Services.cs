@@ -61,6 +61,8 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static string loadedLevelName { get; internal set; } = "";
+		// The app's id, as the build's player settings give it; the host sets it.
+		public static string bundleIdentifier { get; set; } = "";
 		public static void LoadLevel (string name) => Engine.Load (name);
 		public static AsyncOperation LoadLevelAsync (string name) => Engine.loading = new AsyncOperation (name);
 		// Ends the frame loop, not the process.

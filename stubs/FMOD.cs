@@ -1,6 +1,6 @@
 // Stand-in for FMOD Studio, the game's audio engine (namespaces FMOD, FMOD.Studio and FMODUnity): events and
 // their parameters keep the values set on them; nothing is heard. Handles are structs, as FMOD's are: a call
-// on one never created returns an error and does not throw.
+// on one never created, or released, returns an error and does not throw.
 using System;
 using System.Collections.Generic;
 
@@ -21,7 +21,7 @@ namespace FMOD.Studio
 		{
 			public readonly Dictionary<string, float[]> parameters = new Dictionary<string, float[]> ();
 			public float volume = 1f;
-			public bool playing;
+			public bool playing, released;
 		}
 
 		internal Event evt;
@@ -29,7 +29,7 @@ namespace FMOD.Studio
 		public RESULT getParameter (string name, out ParameterInstance instance)
 		{
 			instance = default;
-			if (evt == null) return RESULT.ERR_INVALID_HANDLE;
+			if (!Valid) return RESULT.ERR_INVALID_HANDLE;
 			if (!evt.parameters.TryGetValue (name, out instance.value)) evt.parameters[name] = instance.value = new float[1];
 			return RESULT.OK;
 		}
@@ -37,22 +37,26 @@ namespace FMOD.Studio
 		public RESULT start () => Set (e => e.playing = true);
 		public RESULT stop (STOP_MODE mode) => Set (e => e.playing = false);
 		public RESULT setVolume (float volume) => Set (e => e.volume = volume);
+		// A released handle is no longer valid; a playing event keeps sounding.
+		public RESULT release () => Set (e => e.released = true);
 
 		public RESULT getVolume (out float volume)
 		{
 			volume = evt?.volume ?? 0f;
-			return evt == null ? RESULT.ERR_INVALID_HANDLE : RESULT.OK;
+			return Valid ? RESULT.OK : RESULT.ERR_INVALID_HANDLE;
 		}
 
 		public RESULT getPlaybackState (out PLAYBACK_STATE state)
 		{
 			state = evt != null && evt.playing ? PLAYBACK_STATE.PLAYING : PLAYBACK_STATE.STOPPED;
-			return evt == null ? RESULT.ERR_INVALID_HANDLE : RESULT.OK;
+			return Valid ? RESULT.OK : RESULT.ERR_INVALID_HANDLE;
 		}
+
+		bool Valid => evt != null && !evt.released;
 
 		RESULT Set (Action<Event> change)
 		{
-			if (evt == null) return RESULT.ERR_INVALID_HANDLE;
+			if (!Valid) return RESULT.ERR_INVALID_HANDLE;
 			change (evt);
 			return RESULT.OK;
 		}

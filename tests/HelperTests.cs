@@ -157,7 +157,10 @@ public class HelperTests
 		Engine.Frame (0.02f);
 		Assert.Empty (Engine.sounds);
 		PlayerPrefs.SetInt ("SOUND", 1);
-		Engine.Frame (0.02f);
+		sound.ShopCarSound.length = 1f;
+		Scene.Run (0.9f);
 		Assert.Equal (new[] { sound.ShopCarSound }, Engine.sounds);
+		Scene.Run (0.2f);
+		Assert.Equal (2, Engine.sounds.Count);
 	}
 }

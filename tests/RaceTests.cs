@@ -308,6 +308,11 @@ public class RaceTests
 		PlayerPrefs.SetInt ("SOUND", 0);
 		race.sound.PlayEvent ();
 		Assert.Equal (0f, Volume (race.sound));
+
+		// Leaving the race stops the engine sound and frees it.
+		Application.LoadLevel ("3. Main Menu");
+		Assert.Equal (FMOD.RESULT.ERR_INVALID_HANDLE, engine.getPlaybackState (out var state));
+		Assert.Equal (PLAYBACK_STATE.STOPPED, state);
 	}
 
 	[Fact]

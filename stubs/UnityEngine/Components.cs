@@ -6,15 +6,25 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class AudioClip : Object { }
+	public class AudioClip : Object
+	{
+		public float length;
+	}
 
 	public class AudioSource : Behaviour
 	{
 		public bool mute, loop, playOnAwake;
 		public float volume = 1f;
+		[NonSerialized] float playingUntil;
 
-		public void PlayOneShot (AudioClip clip) => Engine.sounds.Add (clip);
-		public void PlayOneShot (AudioClip clip, float volumeScale) => Engine.sounds.Add (clip);
+		// Playing until the last one-shot's clip has run its length.
+		public bool isPlaying => Time.time < playingUntil;
+		public void PlayOneShot (AudioClip clip) => PlayOneShot (clip, 1f);
+		public void PlayOneShot (AudioClip clip, float volumeScale)
+		{
+			Engine.sounds.Add (clip);
+			playingUntil = Math.Max (playingUntil, Time.time + clip.length);
+		}
 		public void Play () { }
 		public void PlayDelayed (float delay) { }
 		public void Pause () { }

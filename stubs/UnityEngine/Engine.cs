@@ -106,6 +106,7 @@ namespace UnityEngine
 		internal static void Remove (GameObject go)
 		{
 			foreach (var child in go.transform.children.ToList ()) Remove (child.gameObject);
+			foreach (var b in go.components.OfType<MonoBehaviour> ().Where (b => b.awake).ToList ()) b.Send ("OnDestroy");
 			go.destroyed = true;
 			go.transform.parent = null;
 			objects.Remove (go);

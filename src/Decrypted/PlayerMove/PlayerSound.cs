@@ -52,4 +52,10 @@ public class PlayerSound : MonoBehaviour {
 			playerEvt.setVolume(0f);
 		}
 	}
+
+	void OnDestroy ()
+	{
+		playerEvt.stop (FMOD.Studio.STOP_MODE.IMMEDIATE);
+		playerEvt.release ();
+	}
 }

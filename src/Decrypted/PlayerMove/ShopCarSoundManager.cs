@@ -9,7 +9,7 @@ public class ShopCarSoundManager : MonoBehaviour {
 	}
 	
 	void Update () {
-	if(PlayerPrefs.GetInt("SOUND",0) == 1) {
+	if(PlayerPrefs.GetInt("SOUND",0) == 1 && !GetComponent<AudioSource> ().isPlaying) {
 			GetComponent<AudioSource> ().PlayOneShot (ShopCarSound);
 		}
 	}

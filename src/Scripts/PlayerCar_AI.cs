@@ -101,8 +101,8 @@ public class PlayerCar_AI : MonoBehaviour {
 	public float speedIncrement = 0.1f;
 	public float speedDeccrement = 0.2f;
 	
-	float timer1 = 1f;
-	float timer2 = 1f;
+	float nextWarningTime = 1f;
+	float warningInterval = 1f;
 	
 	void Start () {
 		myAnim = gameObject.GetComponent<Animator> ();
@@ -139,32 +139,32 @@ public class PlayerCar_AI : MonoBehaviour {
 		
 		if(PlayerPrefs.GetString("Player_Car") == "Purple")
 		{
-			playerCar.GetComponent<Renderer> ().material = purple;
+			playerCar.material = purple;
 		}
 		
 		else if(PlayerPrefs.GetString("Player_Car") == "Blue")
 		{
-			playerCar.GetComponent<Renderer> ().material = blue;
+			playerCar.material = blue;
 		}
 		
 		else if(PlayerPrefs.GetString("Player_Car") == "Orange")
 		{
-			playerCar.GetComponent<Renderer> ().material = orange;
+			playerCar.material = orange;
 		}
 		
 		else if(PlayerPrefs.GetString("Player_Car") == "Green")
 		{
-			playerCar.GetComponent<Renderer> ().material = green;
+			playerCar.material = green;
 		}
 		
 		else if(PlayerPrefs.GetString("Player_Car") == "Red")
 		{
-			playerCar.GetComponent<Renderer> ().material = red;
+			playerCar.material = red;
 		}
 		
 		else if(PlayerPrefs.GetString("Player_Car") == "Pink")
 		{
-			playerCar.GetComponent<Renderer> ().material = pink;
+			playerCar.material = pink;
 		}
 		
 		if(PlayerPrefs.GetInt("Tutorial",0) == 0) {
@@ -274,8 +274,8 @@ public class PlayerCar_AI : MonoBehaviour {
 		}
 		
 		if(fuelBar.fillAmount < 0.4){
-			if (Time.time > timer1) {
-				timer1 = Time.time + timer2;
+			if (Time.time > nextWarningTime) {
+				nextWarningTime = Time.time + warningInterval;
 				source.PlayOneShot (lowFuel, 0.5f);
 			}	
 			fuelTank.GetComponent<Animator>().SetInteger("HealthFuel",1);
@@ -285,8 +285,8 @@ public class PlayerCar_AI : MonoBehaviour {
 		}
 		
 		if(healthPoint > (maxAllowHit - 3)) {
-			if (Time.time > timer1) {
-				timer1 = Time.time + timer2;
+			if (Time.time > nextWarningTime) {
+				nextWarningTime = Time.time + warningInterval;
 				source.PlayOneShot (lowHealth, 0.5f);
 			}
 			healthImg.GetComponent<Animator>().SetInteger("HealthFuel",1);
@@ -341,7 +341,7 @@ public class PlayerCar_AI : MonoBehaviour {
 
 	void OnTriggerEnter (Collider obj) {
 		
-		if (obj.GetComponent<Collider> ().tag == "Opponent") {
+		if (obj.gameObject.tag == "Opponent") {
 			
 			int rand = UnityEngine.Random.Range(1,5);
 			
@@ -367,7 +367,7 @@ public class PlayerCar_AI : MonoBehaviour {
 			obj.GetComponent<BoxCollider>().enabled = false;
 			obj.GetComponent<OpponenetCrash>().IamCrash();
 			if(!touchLockUp && !touchLockDown) {
-				HealthBarImg.fillAmount -= ((1.0f / maxAllowHit) * 1.0f);
+				HealthBarImg.fillAmount -= 1.0f / maxAllowHit;
 				if(healthPoint < maxAllowHit) {
 					healthPoint ++;
 				}
@@ -379,20 +379,20 @@ public class PlayerCar_AI : MonoBehaviour {
 			}
 		}
 		
-		else if (obj.GetComponent<Collider> ().gameObject.tag == "FuelPickUp") {
+		else if (obj.gameObject.tag == "FuelPickUp") {
 			
 			source.PlayOneShot (boostCollect);
 			obj.gameObject.SetActive (false);
 			source.PlayOneShot (fuelPickUp);
-			if(fuelBar.GetComponent<Image> ().fillAmount <= 0.9f){
-				fuelBar.GetComponent<Image>().fillAmount += 0.3f;
+			if(fuelBar.fillAmount <= 0.9f){
+				fuelBar.fillAmount += 0.3f;
 			}
-			else if (fuelBar.GetComponent<Image>().fillAmount <= 1f && fuelBar.GetComponent<Image>().fillAmount >0.9f){
-				fuelBar.GetComponent<Image>().fillAmount = 1f;
+			else if (fuelBar.fillAmount <= 1f && fuelBar.fillAmount >0.9f){
+				fuelBar.fillAmount = 1f;
 			}
 		}
 		
-		else if (obj.GetComponent<Collider> ().gameObject.tag == "CashPickUp") {
+		else if (obj.gameObject.tag == "CashPickUp") {
 			
 			PlayerPrefs.SetInt("CURRENT_CASH",PlayerPrefs.GetInt ("CURRENT_CASH",0) + 10);
 			cashText.text = "" + PlayerPrefs.GetInt("CURRENT_CASH");
@@ -401,21 +401,21 @@ public class PlayerCar_AI : MonoBehaviour {
 			
 		}
 		
-		else if (obj.GetComponent<Collider> ().gameObject.tag == "HealthPickUp") {
+		else if (obj.gameObject.tag == "HealthPickUp") {
 			
 			source.PlayOneShot (healthCollect);
 			obj.gameObject.SetActive (false);
-			if(HealthBarImg.fillAmount < (1.0f - (1.0f / maxAllowHit) * 1.0f)) {
-				HealthBarImg.fillAmount += ((1.0f / maxAllowHit) * 1.0f);
+			if(HealthBarImg.fillAmount < (1.0f - 1.0f / maxAllowHit)) {
+				HealthBarImg.fillAmount += 1.0f / maxAllowHit;
 				healthPoint --;
 			}
-			else if(HealthBarImg.fillAmount >= (1.0f - (1.0f / maxAllowHit) * 1.0f)) {
+			else if(HealthBarImg.fillAmount >= (1.0f - 1.0f / maxAllowHit)) {
 				HealthBarImg.fillAmount = 1f;
 				healthPoint = 1;
 			}
 		}
 		
-		else if (obj.GetComponent<Collider> ().gameObject.tag == "BoostPickUp") {
+		else if (obj.gameObject.tag == "BoostPickUp") {
 			
 			source.PlayOneShot (boostCollect);
 			obj.gameObject.SetActive (false);
@@ -426,7 +426,7 @@ public class PlayerCar_AI : MonoBehaviour {
 			boostText.text = "" + PlayerPrefs.GetInt("Boost_PickUNum");
 		}
 		
-		else if (obj.GetComponent<Collider> ().gameObject.tag == "MotionPickUp") {
+		else if (obj.gameObject.tag == "MotionPickUp") {
 			
 			source.PlayOneShot (slowPickUp);
 			obj.gameObject.SetActive (false);
@@ -436,19 +436,19 @@ public class PlayerCar_AI : MonoBehaviour {
 			slowMotionText.text = "" + PlayerPrefs.GetInt("Slow_PickUpNum");
 		}
 
-		else if (obj.GetComponent<Collider> ().gameObject.tag == "RevivePickUp") {
+		else if (obj.gameObject.tag == "RevivePickUp") {
 
 			obj.gameObject.SetActive (false);
 			PlayerPrefs.SetInt("REVIVE_PICKUP_NUMBERS",PlayerPrefs.GetInt("REVIVE_PICKUP_NUMBERS",0) + 1);
 			slowMotionText.text = "" + PlayerPrefs.GetInt ("Slow_PickUpNum");
 		}
 		
-		else if (obj.GetComponent<Collider> ().gameObject.tag == "TurnEnter") {
+		else if (obj.gameObject.tag == "TurnEnter") {
 			carBreak = true;
 			player.SetInteger ("Veh", 1);
 		}
 		
-		else if (obj.GetComponent<Collider> ().gameObject.tag == "TurnExit") {
+		else if (obj.gameObject.tag == "TurnExit") {
 			player.SetInteger ("Veh", 0);
 		}
 	}

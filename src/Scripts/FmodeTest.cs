@@ -15,7 +15,7 @@ public class FmodeTest : MonoBehaviour {
 		
 		
 		CarEvn.start();
-		Invoke("abc" , 5.0f);
+		Invoke("StopEvent" , 5.0f);
 	}
 	
 	
@@ -24,7 +24,7 @@ public class FmodeTest : MonoBehaviour {
 	{
 		rpm.setValue(1000.0f +(10000*hm.speed/60));
 	}
-	void abc()
+	void StopEvent()
 	{
 		CarEvn.stop (FMOD.Studio.STOP_MODE.IMMEDIATE);
 	}

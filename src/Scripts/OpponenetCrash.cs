@@ -11,8 +11,8 @@ public class OpponenetCrash : MonoBehaviour
     bool playMeOnce;
     public hoMove playerMover;
     public AudioSource source;
-    Vector3 myInatialPos;
-    Quaternion myInatialRot;
+    Vector3 myInitialPos;
+    Quaternion myInitialRot;
 
     // Use this for initialization
 
@@ -53,7 +53,7 @@ public class OpponenetCrash : MonoBehaviour
     public void IamCrash()
     {
         transform.FindChild("OPShadow").gameObject.SetActive(false);
-      var  angimSpeed = playerMover.speed/200;
+      var  animSpeed = playerMover.speed/200;
         if (!playMeOnce)
         {
             source.Pause();
@@ -66,11 +66,11 @@ public class OpponenetCrash : MonoBehaviour
                 {
                     case 1:
                         hitAnim.Play("CarHit_Mid");
-                        hitAnim["CarHit_Mid"].speed = angimSpeed;
+                        hitAnim["CarHit_Mid"].speed = animSpeed;
                         break;
                     case 2:
                         hitAnim.Play("CarHit_Mid 1");
-                        hitAnim["CarHit_Mid 1"].speed = angimSpeed;
+                        hitAnim["CarHit_Mid 1"].speed = animSpeed;
                         break;
 
                 }
@@ -81,11 +81,11 @@ public class OpponenetCrash : MonoBehaviour
                 {
                     case 1:
                         hitAnim.Play("CarHit_Right");
-                        hitAnim["CarHit_Right"].speed = angimSpeed;
+                        hitAnim["CarHit_Right"].speed = animSpeed;
                         break;
                     case 2:
                         hitAnim.Play("CarHit_Right 1");
-                        hitAnim["CarHit_Right 1"].speed = angimSpeed;
+                        hitAnim["CarHit_Right 1"].speed = animSpeed;
                         break;
 
                 }
@@ -97,11 +97,11 @@ public class OpponenetCrash : MonoBehaviour
                 {
                     case 1:
                         hitAnim.Play("CarHit_Left");
-                        hitAnim["CarHit_Left"].speed = angimSpeed;
+                        hitAnim["CarHit_Left"].speed = animSpeed;
                         break;
                     case 2:
                         hitAnim.Play("CarHit_Left 1");
-                        hitAnim["CarHit_Left 1"].speed = angimSpeed;
+                        hitAnim["CarHit_Left 1"].speed = animSpeed;
                         break;
 
                 }
@@ -117,14 +117,14 @@ public class OpponenetCrash : MonoBehaviour
     void SaveMyTransform()
     {
         print("Saving Transform");
-        myInatialPos = gameObject.transform.localPosition;
-        myInatialRot = gameObject.transform.localRotation;
+        myInitialPos = gameObject.transform.localPosition;
+        myInitialRot = gameObject.transform.localRotation;
     }
 
     void Reposition()
     {
-        gameObject.transform.localPosition = myInatialPos;
-        gameObject.transform.localRotation = myInatialRot;
+        gameObject.transform.localPosition = myInitialPos;
+        gameObject.transform.localRotation = myInitialRot;
         transform.FindChild("OPShadow").gameObject.SetActive(true);
         source.Play();
         playMeOnce = false;

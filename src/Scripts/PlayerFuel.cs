@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class PlayerFuel : MonoBehaviour {
 	
-	private float FuelConsumtionSpeed = 0.05f;
+	private float FuelConsumptionSpeed = 0.05f;
 	
 	RectTransform FuelBarImg;
 	bool Once;
@@ -22,7 +22,7 @@ public class PlayerFuel : MonoBehaviour {
 	void Update () {
 		if (!REFILL) {
 			if (gameObject.GetComponent<UnityEngine.UI.Image> ().fillAmount >= 0.000001f) {
-				gameObject.GetComponent<UnityEngine.UI.Image> ().fillAmount -= FuelConsumtionSpeed * Time.deltaTime;
+				gameObject.GetComponent<UnityEngine.UI.Image> ().fillAmount -= FuelConsumptionSpeed * Time.deltaTime;
 			} 
 			
 			else if (!Once) {

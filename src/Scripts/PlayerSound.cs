@@ -7,7 +7,7 @@ public class PlayerSound : MonoBehaviour {
 	
 	FMOD.Studio.EventInstance playerEvt;
 	
-	FMOD.Studio.ParameterInstance ThrottleValue;
+	FMOD.Studio.ParameterInstance RpmParam;
 	FMOD.Studio.ParameterInstance LoadParam;
 	
 	public hoMove hm;
@@ -19,7 +19,7 @@ public class PlayerSound : MonoBehaviour {
 		hm = GameObject.Find ("GrandParent").GetComponent<hoMove> ();
 		
 		playerEvt = FMODUnity.RuntimeManager.CreateInstance (engineSound);
-		playerEvt.getParameter ("Rpm", out ThrottleValue);
+		playerEvt.getParameter ("Rpm", out RpmParam);
 		playerEvt.getParameter ("Load", out LoadParam);
 		
 		
@@ -34,7 +34,7 @@ public class PlayerSound : MonoBehaviour {
 	}
 	
 	void LateUpdate () {
-		ThrottleValue.setValue (1000+ 10000 * hm.speed / 120);
+		RpmParam.setValue (1000+ 10000 * hm.speed / 120);
 		LoadParam.setValue (-2000+ 2000 * hm.speed / 120);
 	}
 	

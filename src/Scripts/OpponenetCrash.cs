@@ -24,7 +24,7 @@ public class OpponenetCrash : MonoBehaviour
         this.hitAnim = this.gameObject.GetComponent<Animation>();
         this.source = GetComponent<AudioSource>();
         Invoke("SaveMyTransform",2f);
-        transform.FindChild("OPShadow").gameObject.transform.localPosition = new Vector3(0,0.34f,-1.04f);
+        transform.FindChild("OPShadow").localPosition = new Vector3(0,0.34f,-1.04f);
         source.volume = 0.5f;
         source.playOnAwake = true;
         source.loop = true;

@@ -292,13 +292,13 @@ public class OpponentCars_AI : MonoBehaviour
         if (TakePosition.atMyPosition)
         {
             myHomove.ChangeSpeed(maxSpeed);
-            gameObject.GetComponent<OpponentCars_AI>().enabled = false;
+            enabled = false;
 
         }
 
         else if (positioned && !onceAgain)
         {
-            gameObject.GetComponent<OpponentCars_AI>().enabled = true;
+            enabled = true;
             onceAgain = true;
             myHomove.ChangeSpeed(minSpeed);
         }

@@ -25,7 +25,7 @@ public class PickUpManager : MonoBehaviour {
     {
         for (int i = 0; i <= CashPoints.Length-1; i++)
         {
-            Instantiate(Cash, PathParent.transform.GetChild(CashPoints[i]).transform.position, Quaternion.identity);
+            Instantiate(Cash, PathParent.transform.GetChild(CashPoints[i]).position, Quaternion.identity);
         }
 
     }
@@ -34,7 +34,7 @@ public class PickUpManager : MonoBehaviour {
     {
         for (int i = 0; i <= FuelPoints.Length-1; i++)
         {
-            Instantiate(Fuel, PathParent.transform.GetChild(FuelPoints[i]).transform.position + this.transform.position + new Vector3(0, 0, -7), Quaternion.identity);
+            Instantiate(Fuel, PathParent.transform.GetChild(FuelPoints[i]).position + this.transform.position + new Vector3(0, 0, -7), Quaternion.identity);
         }
 
     }
@@ -42,7 +42,7 @@ public class PickUpManager : MonoBehaviour {
     {
         for (int i = 0; i <= HealthPoints.Length-1; i++)
         {
-            Instantiate(HealthPack, PathParent.transform.GetChild(HealthPoints[i]).transform.position + new Vector3(0,0,7), Quaternion.identity);
+            Instantiate(HealthPack, PathParent.transform.GetChild(HealthPoints[i]).position + new Vector3(0,0,7), Quaternion.identity);
         }
 
     }
@@ -50,7 +50,7 @@ public class PickUpManager : MonoBehaviour {
     {
         for (int i = 0; i <= SlowMPoints.Length-1; i++)
         {
-            Instantiate(SlowMotion, PathParent.transform.GetChild(SlowMPoints[i]).transform.position, Quaternion.identity);
+            Instantiate(SlowMotion, PathParent.transform.GetChild(SlowMPoints[i]).position, Quaternion.identity);
         }
 
     }
@@ -60,7 +60,7 @@ public class PickUpManager : MonoBehaviour {
     {
         for (int i = 0; i <= BoostPoints.Length-1; i++)
         {
-            Instantiate(Boost, PathParent.transform.GetChild(BoostPoints[i]).transform.position + new Vector3(0,0,-7), Quaternion.identity);
+            Instantiate(Boost, PathParent.transform.GetChild(BoostPoints[i]).position + new Vector3(0,0,-7), Quaternion.identity);
         }
 
     }
@@ -69,7 +69,7 @@ public class PickUpManager : MonoBehaviour {
     {
         for (int i = 0; i <= RevivePoints.Length-1; i++)
         {
-            Instantiate(Revive, PathParent.transform.GetChild(RevivePoints[i]).transform.position, Quaternion.identity);
+            Instantiate(Revive, PathParent.transform.GetChild(RevivePoints[i]).position, Quaternion.identity);
         }
 
     }

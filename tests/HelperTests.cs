@@ -21,7 +21,7 @@ public class HelperTests
 		speed.playerCar = car;
 		speed.speedIncrement = 5f;
 		speed.speedBreakPointA = new[] { 30, 40 };
-		speed.speedBreakPointB = speed.speedBreakPointC = speed.speedBreakPointD = new[] { 100, 100 };
+		speed.speedBreakPointB = speed.speedBreakPointC = speed.speedBreakPointD = speed.speedBreakPointE = new[] { 100, 100 };
 		Scene.Run (1f);
 		Assert.Equal (100f, car.speed);
 		Assert.Equal ("100 Mph", speed.CarSpeedText.text);

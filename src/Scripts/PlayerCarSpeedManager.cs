@@ -94,6 +94,18 @@ public class PlayerCarSpeedManager : MonoBehaviour {
                 playerCar.ChangeSpeed(playerCar.speed);
             }
         }
+
+        else if (playerCar.currentPoint >= speedBreakPointE[0] && playerCar.currentPoint <= speedBreakPointE[1])
+        {
+
+            if (playerCar.speed > minSpeed)
+            {
+                carBreak = true;
+                playerCar.speed -= speedDeccrement;
+
+                playerCar.ChangeSpeed(playerCar.speed);
+            }
+        }
         else
         {
             carBreak = false;

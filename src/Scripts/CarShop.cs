@@ -181,7 +181,7 @@ public class CarShop : MonoBehaviour {
 
 		blueLock.SetActive(false);
 		greenLock.SetActive(false);
-		redLock.SetActive(false);
+		orangeLock.SetActive(false);
 		pinkLock.SetActive(false);
 	}
 	/***************************Method OnPurpleCar()************************/

@@ -102,6 +102,7 @@ public class PlayerCar_AI : MonoBehaviour {
 	public float speedDeccrement = 0.2f;
 	
 	float nextWarningTime = 1f;
+	float nextHealthWarningTime = 1f;
 	float warningInterval = 1f;
 	
 	void Start () {
@@ -285,8 +286,8 @@ public class PlayerCar_AI : MonoBehaviour {
 		}
 		
 		if(healthPoint > (maxAllowHit - 3)) {
-			if (Time.time > nextWarningTime) {
-				nextWarningTime = Time.time + warningInterval;
+			if (Time.time > nextHealthWarningTime) {
+				nextHealthWarningTime = Time.time + warningInterval;
 				source.PlayOneShot (lowHealth, 0.5f);
 			}
 			healthImg.GetComponent<Animator>().SetInteger("HealthFuel",1);

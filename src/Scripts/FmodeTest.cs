@@ -27,5 +27,6 @@ public class FmodeTest : MonoBehaviour {
 	void StopEvent()
 	{
 		CarEvn.stop (FMOD.Studio.STOP_MODE.IMMEDIATE);
+		CarEvn.release ();
 	}
 }
